@@ -131,6 +131,7 @@ public class DrawLine : MonoBehaviour
             // the line that the hint hid are restored.
             if (HandObject.transform.position == HintObjects[(HintObjects.Count - 1)].transform.position)
             {
+                _isMove = false;
                 HandObject.SetActive(false);
                 setPointObjectColiderValue(true);
 

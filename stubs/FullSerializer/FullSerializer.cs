@@ -1,0 +1,2 @@
+// Stand-in for the FullSerializer library (not its code): DrawLine.cs names the namespace and calls nothing in it.
+namespace FullSerializer { }
