@@ -121,7 +121,7 @@ public class Scene
         switch (word.FirstOrDefault())
         {
             case null: break;
-            case "down": Mouse(Number(word[1]), Number(word[2]), true); break;
+            case "down":
             case "move": Mouse(Number(word[1]), Number(word[2]), true); break;
             case "up": Mouse(Input.mousePosition.x, Input.mousePosition.y, false); break;
             case "click": Click(word[1]); break;
