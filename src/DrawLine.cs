@@ -360,15 +360,15 @@ public class DrawLine : MonoBehaviour
             }
             // A double line drawn in the full line colour has had both passes. Undoing it returns
             // it to the half-transparent one-pass state instead of clearing it.
-            if (doubleLinePathString.Contains(undoCheckedPathString[(undoCheckedPathString.Count) - 1]) && undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color == lineColor)
+            if (doubleLinePathString.Contains(undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].tag) && undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color == lineColor)
             {
                 undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color = doubleLineColor;
             }
             else
             {
-                undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 255);
+                undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
 
-                if (doubleLinePathString.Contains(undoCheckedPathString[(undoCheckedPathString.Count) - 1]))
+                if (doubleLinePathString.Contains(undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].tag))
                 {
                     undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().sprite = dotetedLineSprite;
 
@@ -425,7 +425,7 @@ public class DrawLine : MonoBehaviour
         undoLastCheckedPathObject.Clear();
         for (int i = 0; i < possiblePathObject.Count; i++)
         {
-            possiblePathObject[i].GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 255);
+            possiblePathObject[i].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
 
             // Double-line paths go back to the dotted sprite, which marks them as needing two
             // passes.
@@ -434,7 +434,10 @@ public class DrawLine : MonoBehaviour
                 possiblePathObject[i].GetComponent<SpriteRenderer>().sprite = dotetedLineSprite;
             }
         }
-        Destroy(line);
+        if (line)
+        {
+            Destroy(line.gameObject);
+        }
         setAllPointChildValue(false);
         tempDoubleLinePathString.Clear();
         // The pending double lines are restored to the level's full list.
@@ -593,7 +596,7 @@ public class DrawLine : MonoBehaviour
             UIManagerScript.instance.gamePlayPanal_HitButton.interactable = false;
             if (line)
             {
-                Destroy(line);
+                Destroy(line.gameObject);
             }
             // The finished drawing stays on screen for 2 seconds before the game-over panel
             // replaces it.

@@ -115,6 +115,11 @@ public class GameTests
         Assert.Equal("dotted", PathSprite("AB").sprite.name);
         Assert.NotEqual(scene.drawLine.doubleLineColor, PathSprite("AB").color);
         Assert.Equal(new[] { "AB" }, scene.drawLine.tempDoubleLinePathString);
+        // A double line traced against its key's order is undone as a double line too.
+        Trace("ACBA");
+        scene.Click("Undo");
+        Trace("BA");
+        Assert.Equal(new[] { "AC", "CB" }, Drawn());
     }
 
     [Fact]
