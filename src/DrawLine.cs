@@ -25,13 +25,13 @@ public class DrawLine : MonoBehaviour
     [Header("POSITION OBJECTS")]
     public Vector3 mousePos;
     public List<GameObject> detectedPointObject;
-    private Vector3 pointObject;
+    private Vector3 pressedPosition;
     public Color pointObjectOrignalColor;
     /// <summary>
     /// This is the index of the waypoint the hint hand is heading to. It is static, so every
     /// DrawLine shares it, and it is reset at each hint start.
     /// </summary>
-    static int i = 0;
+    static int hintIndex = 0;
     public float speed, waitTime;
     public GameObject HandObject;
     public int HintValue;
@@ -109,16 +109,16 @@ public class DrawLine : MonoBehaviour
             setPointObjectColiderValue(false);
             // The index advances only after the hand reaches the current waypoint, and never past
             // the last one.
-            if (HandObject.transform.position == HintObjects[i].transform.position && i < HintObjects.Count - 1)
+            if (HandObject.transform.position == HintObjects[hintIndex].transform.position && hintIndex < HintObjects.Count - 1)
             {
-                Debug.Log("i_ hand" + i);
-                i++;
+                Debug.Log("i_ hand" + hintIndex);
+                hintIndex++;
 
             }
             else
             {
                 step = speed * Time.deltaTime;
-                HandObject.transform.position = Vector3.MoveTowards(HandObject.transform.position, HintObjects[i].transform.position, step);
+                HandObject.transform.position = Vector3.MoveTowards(HandObject.transform.position, HintObjects[hintIndex].transform.position, step);
 
                 UIManagerScript.instance.gamePlayPanal_HitButton.interactable = false;
                 UIManagerScript.instance.gamePlayPanal_ResetButton.interactable = false;
@@ -204,11 +204,11 @@ public class DrawLine : MonoBehaviour
 
         // This uses the last pressed position, so the hit test repeats every frame. The Contains
         // check below keeps a dot from being added twice.
-        pointObject = mousePos;
+        pressedPosition = mousePos;
 
         for (int j = 0; j < point_objects.Length; j++)
         {
-            if (point_objects[j].GetComponent<Collider>().bounds.Contains(pointObject))
+            if (point_objects[j].GetComponent<Collider>().bounds.Contains(pressedPosition))
             {
                 if (line.positionCount != 0)
                 {
@@ -237,16 +237,16 @@ public class DrawLine : MonoBehaviour
 
                     if (detectedPointObject.Count == 2)
                     {
-                        string temp1 = detectedPointObject[0].GetComponent<Collider>().gameObject.tag;
-                        string temp2 = detectedPointObject[1].GetComponent<Collider>().gameObject.tag;
+                        string firstTag = detectedPointObject[0].GetComponent<Collider>().gameObject.tag;
+                        string secondTag = detectedPointObject[1].GetComponent<Collider>().gameObject.tag;
 
                         // A path's key is the two dot tags joined in either order, so tags "A" and
                         // "B" give "AB" and "BA". Either form matches, so a path can be traced
                         // from either end.
-                        string pathString1 = temp1 + temp2;
-                        string pathString2 = temp2 + temp1;
+                        string pathString1 = firstTag + secondTag;
+                        string pathString2 = secondTag + firstTag;
 
-                        bool p = true;
+                        bool noPathMatched = true;
                         // This loop is bounded by possiblePathObject but indexes
                         // possibalPathString, so the two lists must stay parallel and the same
                         // length.
@@ -259,7 +259,7 @@ public class DrawLine : MonoBehaviour
                                 // only.
                                 if (!checkedPathString.Contains(pathString1) && !checkedPathString.Contains(pathString2) && !notPossibalPathString.Contains(pathString1))
                                 {
-                                    p = false;
+                                    noPathMatched = false;
                                     possiblePathObject[i].GetComponent<SpriteRenderer>().color = lineColor;
                                     // The first pass over a double-line path only removes its
                                     // pending key and draws it half-transparent. It is not added
@@ -310,7 +310,7 @@ public class DrawLine : MonoBehaviour
                         }
                         // No path matched, so the reached dot is dropped. The stroke stays
                         // anchored at the previous dot, and the line snaps back to it.
-                        if (p)
+                        if (noPathMatched)
                         {
                             detectedPointObject.RemoveAt(detectedPointObject.Count - 1);
                             checkedPointObject.RemoveAt(checkedPointObject.Count - 1);
@@ -498,7 +498,7 @@ public class DrawLine : MonoBehaviour
         HandObject.transform.position = HintObjects[0].transform.position;
         duration = 0;
 
-        i = 0;
+        hintIndex = 0;
         timeToProcess = 12;
         step = 0;
         speed = 5f;
@@ -700,11 +700,11 @@ public class DrawLine : MonoBehaviour
     /// </summary>
     public void setLinecolor()
     {
-        int currLouver = UnityEngine.Random.Range(0, lineColorsArray.Length);
+        int colorIndex = UnityEngine.Random.Range(0, lineColorsArray.Length);
 
-        lineColor = lineColorsArray[currLouver];
+        lineColor = lineColorsArray[colorIndex];
         // Tinting the prefab makes dots spawned later match the dots recolored below.
-        LevelReader.instance.pointPrefab.GetComponent<SpriteRenderer>().color = pointColorsArray[currLouver];
+        LevelReader.instance.pointPrefab.GetComponent<SpriteRenderer>().color = pointColorsArray[colorIndex];
         
         material.color = lineColor;
         doubleLineColor = lineColor;
@@ -716,7 +716,7 @@ public class DrawLine : MonoBehaviour
             for (int i = 0; i < point_objects.Length; i++)
             {
                 Debug.Log(i + "j");
-                point_objects[i].GetComponent<SpriteRenderer>().color = pointColorsArray[currLouver];
+                point_objects[i].GetComponent<SpriteRenderer>().color = pointColorsArray[colorIndex];
             }
         }
     }
@@ -739,11 +739,11 @@ public class DrawLine : MonoBehaviour
 
             // The copy gives each listener its own value. Capturing the loop variable would make
             // every button report totallevel + 1.
-            var tempInt = i;
+            var level = i;
             button.onClick.AddListener(delegate
             {
 
-                UIManagerScript.instance.Level_ButtonClick(tempInt.ToString());
+                UIManagerScript.instance.Level_ButtonClick(level.ToString());
 
             }
             );
