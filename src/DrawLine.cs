@@ -141,7 +141,7 @@ public class DrawLine : MonoBehaviour
 
                 if (line != null)
                 {
-                    line.GetComponent<LineRenderer>().enabled = true;
+                    line.enabled = true;
 
                 }
 
@@ -212,33 +212,33 @@ public class DrawLine : MonoBehaviour
             {
                 if (line.positionCount != 0)
                 {
-                    line.SetPosition(0, point_objects[j].GetComponent<Collider>().transform.position);
+                    line.SetPosition(0, point_objects[j].transform.position);
 
                 }
-                if (!detectedPointObject.Contains(point_objects[j].GetComponent<Collider>().gameObject))
+                if (!detectedPointObject.Contains(point_objects[j]))
                 {
 
-                    detectedPointObject.Add(point_objects[j].GetComponent<Collider>().gameObject);
+                    detectedPointObject.Add(point_objects[j]);
 
                     if (checkedPointObject.Count != 0)
                     {
                         // A dot is never recorded twice in a row.
-                        if (checkedPointObject[(checkedPointObject.Count) - 1] != point_objects[j].GetComponent<Collider>().gameObject)
+                        if (checkedPointObject[(checkedPointObject.Count) - 1] != point_objects[j])
                         {
-                            checkedPointObject.Add(point_objects[j].GetComponent<Collider>().gameObject);
+                            checkedPointObject.Add(point_objects[j]);
 
                         }
                     }
                     else
                     {
-                        checkedPointObject.Add(point_objects[j].GetComponent<Collider>().gameObject);
+                        checkedPointObject.Add(point_objects[j]);
                         detectedPointObject[0].transform.GetChild(0).gameObject.SetActive(true);
                     }
 
                     if (detectedPointObject.Count == 2)
                     {
-                        string firstTag = detectedPointObject[0].GetComponent<Collider>().gameObject.tag;
-                        string secondTag = detectedPointObject[1].GetComponent<Collider>().gameObject.tag;
+                        string firstTag = detectedPointObject[0].tag;
+                        string secondTag = detectedPointObject[1].tag;
 
                         // A path's key is the two dot tags joined in either order, so tags "A" and
                         // "B" give "AB" and "BA". Either form matches, so a path can be traced
@@ -463,7 +463,7 @@ public class DrawLine : MonoBehaviour
         {
             StartCoroutine(hintCoroutine());
             setPointObjectColiderValue(false);
-            line.GetComponent<LineRenderer>().enabled = false;
+            line.enabled = false;
             HintValue = HintValue - 1;
             PlayerPrefs.SetInt("hitValue", HintValue);
             HitText.text = HintValue.ToString();
@@ -472,7 +472,7 @@ public class DrawLine : MonoBehaviour
         {
             Debug.Log("dfh");
 
-            line.GetComponent<LineRenderer>().enabled = false;
+            line.enabled = false;
             instance.setPointObjectColiderValue(false);
 
             UIManagerScript.instance.WatchVideoPanal.SetActive(true);
@@ -524,28 +524,20 @@ public class DrawLine : MonoBehaviour
 
         instance.SelectedLevel = levelValue.ToString();
 
-        int value = Int32.Parse(instance.SelectedLevel);
-
-
-
-        int value1 = PlayerPrefs.GetInt("level");
-        PlayerPrefs.SetInt("level", value);
-
-        int value3 = PlayerPrefs.GetInt("unlockedlevel");
-
+        PlayerPrefs.SetInt("level", levelValue);
 
         // "level" stores the next level, and "unlockedlevel" only ever rises to the level just
         // finished. For example, finishing level 5 saves level 6 and unlockedlevel 5.
-        if (value - 1 > value3)
+        if (levelValue - 1 > PlayerPrefs.GetInt("unlockedlevel"))
         {
-            PlayerPrefs.SetInt("unlockedlevel", value - 1);
+            PlayerPrefs.SetInt("unlockedlevel", levelValue - 1);
         }
 
 
         LevelReader.instance.LevelToBeRead = "Level_" + instance.SelectedLevel;
 
-        int value2 = PlayerPrefs.GetInt("unlockedlevel");
-        UIManagerScript.instance.UnlockLevelText.text = value2.ToString();
+        int unlockedLevel = PlayerPrefs.GetInt("unlockedlevel");
+        UIManagerScript.instance.UnlockLevelText.text = unlockedLevel.ToString();
 
         if (levelValue == UIManagerScript.instance.totallevel + 1)
         {
@@ -571,7 +563,7 @@ public class DrawLine : MonoBehaviour
 
             // Button k is level k + 1. With unlockedlevel 5, buttons 0–5 are enabled so level 6 is
             // playable, and the next loop turns buttons 0–4 gold.
-            for (int k = 0; k <= value2; k++)
+            for (int k = 0; k <= unlockedLevel; k++)
             {
                 if (k < UIManagerScript.instance.totallevel)
                 {
@@ -580,7 +572,7 @@ public class DrawLine : MonoBehaviour
                 }
             }
 
-            for (int k = 0; k < value2; k++)
+            for (int k = 0; k < unlockedLevel; k++)
             {
                 if (k < UIManagerScript.instance.totallevel)
                 {
@@ -711,7 +703,7 @@ public class DrawLine : MonoBehaviour
         // The double-line colour is the line colour at half alpha.
         doubleLineColor.a = 0.5f;
 
-        if (point_objects.Length > 0 && point_objects.Length > 0)
+        if (point_objects.Length > 0)
         {
             for (int i = 0; i < point_objects.Length; i++)
             {
@@ -725,15 +717,15 @@ public class DrawLine : MonoBehaviour
         for (int i = 1; i <= UIManagerScript.instance.totallevel; i++)
         {
 
-            var go = Instantiate(UIManagerScript.instance.buttonPrefab) as GameObject;
+            var go = Instantiate(UIManagerScript.instance.buttonPrefab);
 
             go.transform.SetParent(UIManagerScript.instance.buttonParent, false);
             go.transform.localScale = new Vector3(1, 1, 1);
-            go.gameObject.name = "" + i;
+            go.name = "" + i;
 
             // levelButtonArray needs at least totallevel slots. Slot i - 1 holds level i.
             UIManagerScript.instance.levelButtonArray[i - 1] = go;
-            go.transform.gameObject.transform.GetChild(0).GetComponent<Text>().text = (i).ToString();
+            go.transform.GetChild(0).GetComponent<Text>().text = (i).ToString();
 
             var button = go.GetComponent<Button>();
 
