@@ -366,7 +366,7 @@ public class DrawLine : MonoBehaviour
             }
             else
             {
-                undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+                undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].GetComponent<SpriteRenderer>().color = Color.white;
 
                 if (doubleLinePathString.Contains(undoLastCheckedPathObject[(undoLastCheckedPathObject.Count) - 1].tag))
                 {
@@ -425,7 +425,7 @@ public class DrawLine : MonoBehaviour
         undoLastCheckedPathObject.Clear();
         for (int i = 0; i < possiblePathObject.Count; i++)
         {
-            possiblePathObject[i].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+            possiblePathObject[i].GetComponent<SpriteRenderer>().color = Color.white;
 
             // Double-line paths go back to the dotted sprite, which marks them as needing two
             // passes.
@@ -720,7 +720,7 @@ public class DrawLine : MonoBehaviour
             var go = Instantiate(UIManagerScript.instance.buttonPrefab);
 
             go.transform.SetParent(UIManagerScript.instance.buttonParent, false);
-            go.transform.localScale = new Vector3(1, 1, 1);
+            go.transform.localScale = Vector3.one;
             go.name = "" + i;
 
             // levelButtonArray needs at least totallevel slots. Slot i - 1 holds level i.

@@ -88,7 +88,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position, eulerAngles, localScale = new Vector3(1, 1, 1);
+        public Vector3 position, eulerAngles, localScale = Vector3.one;
         public Transform parent { get; private set; }
         internal List<Transform> children = new List<Transform>();
 

@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public static Vector3 one => new Vector3(1, 1, 1);
 
         public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -32,6 +33,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static Color white => new Color(1, 1, 1);
 
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
@@ -60,12 +62,12 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Color color = new Color(1, 1, 1);
+        public Color color = Color.white;
     }
 
     public class SpriteRenderer : Behaviour
     {
-        public Color color = new Color(1, 1, 1);
+        public Color color = Color.white;
         public Sprite sprite;
     }
 
